@@ -67,16 +67,23 @@ namespace System.Management
             {
                 return 1u;
             }
+            ushort next;
             switch (methodName)
             {
-                case "Disable": status = 0; break;
-                case "Enable": status = 2; break;
+                case "Disable": next = 0; break;
+                case "Enable": next = 2; break;
                 default: throw new ArgumentException("Not a method of the stand-in: " + methodName);
             }
             var lines = File.ReadAllLines(Device);
-            lines[line] = id + "=" + status;
+            lines[line] = id + "=" + next;
             File.WriteAllLines(Device, lines);
             return 0u;
+        }
+
+        // Like WMI, the properties keep the values first read until Get() reads them again.
+        public void Get()
+        {
+            status = ushort.Parse(File.ReadAllLines(Device)[line].Split('=')[1]);
         }
     }
 }

@@ -41,6 +41,7 @@ namespace Forman.Mike
         private bool Invoke(ManagementObject found, string method, string success, string fail)
         {
             bool done = (uint)found.InvokeMethod(method, null) == 0;
+            found.Get();
             Console.WriteLine(done ? success : fail, adapter, StatusText(found));
             return done;
         }
